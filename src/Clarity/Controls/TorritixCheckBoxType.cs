@@ -1,0 +1,9 @@
+namespace Torritix.Clarity.Controls
+{
+    public enum TorritixCheckBoxType
+    {
+        Standard,
+        PillSwitchLarge,
+        PillSwitchExtraLarge
+    }
+}

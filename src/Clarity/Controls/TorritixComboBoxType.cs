@@ -1,0 +1,7 @@
+namespace Torritix.Clarity.Controls
+{
+    public enum TorritixComboBoxType
+    {
+        Standard
+    }
+}

@@ -1,0 +1,8 @@
+namespace Torritix.Clarity.Controls
+{
+    public enum TorritixWindowType
+    {
+        Standard,
+        Blue
+    }
+}

@@ -1,0 +1,9 @@
+namespace Torritix.Clarity.Controls
+{
+    public enum TorritixSeparatorType
+    {
+        Light,
+        ExtraLight,
+        Dark
+    }
+}
