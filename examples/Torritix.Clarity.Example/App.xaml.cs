@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace Torritix.Clarity.Example
+{
+    public partial class App : Application
+    {
+    }
+}
