@@ -129,6 +129,17 @@ public class ThemeTests
     }
 
     [Fact]
+    public void MessageBoxHeaderShowsTheHeadingThatShowSets()
+    {
+        Assert.Contains("msgBox.Heading = heading;", Source("Torritix_MessageBox").Text);
+
+        XDocument view = XDocument.Load(Directory.GetFiles(Src, "Torritix_MessageBox.xaml", SearchOption.AllDirectories).Single());
+        string window = (string)view.Root!.Attribute(X + "Name")!;
+        XElement header = view.Descendants().Single(e => e.Name.LocalName == "Torritix_WindowHeader");
+        Assert.Equal($"{{Binding Heading, ElementName={window}}}", (string?)header.Attribute("Title"));
+    }
+
+    [Fact]
     public void HasMaximizeHidesWhatHoldsTheTwoButtonsWhoseVisibilityTheCodeSets()
     {
         foreach (XElement template in Templates("Torritix_WindowHeader"))
