@@ -34,6 +34,9 @@ internal static class Library
     public static IEnumerable<string> Captures(string text, string pattern) =>
         Regex.Matches(text, pattern).Select(match => match.Groups[1].Value).Distinct();
 
+    /// <summary>The resource keys that the code passes to TryFindResource.</summary>
+    public static IEnumerable<string> LookedUpKeys(string text) => Captures(text, @"TryFindResource\(""(\w+)""\)");
+
     public static IEnumerable<XElement> Styles => Theme.Descendants(Wpf + "Style");
 
     /// <summary>The type name in TargetType="{x:Type local:Name}", without its prefix.</summary>
@@ -60,6 +63,15 @@ internal static class Library
 
     public static List<XElement> Templates(string className) =>
         Theme.Descendants(Wpf + "ControlTemplate").Where(template => TargetType(template) == className).ToList();
+
+    /// <summary>The one element under scope with that x:Name.</summary>
+    public static XElement Named(XElement scope, string? name) =>
+        scope.Descendants().Single(e => (string?)e.Attribute(X + "Name") == name);
+
+    /// <summary>The one trigger under the scopes on that property and value.</summary>
+    public static XElement Trigger(string property, string value, params XElement[] scopes) =>
+        scopes.SelectMany(scope => scope.Descendants(Wpf + "Trigger")).Single(trigger =>
+            (string?)trigger.Attribute("Property") == property && (string?)trigger.Attribute("Value") == value);
 
     public static IEnumerable<string> Names(XElement element) =>
         element.Descendants().Select(e => (string?)e.Attribute(X + "Name")).OfType<string>();

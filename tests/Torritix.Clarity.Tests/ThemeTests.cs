@@ -43,7 +43,7 @@ public class ThemeTests
         int looked = 0;
         foreach (SourceFile source in Sources)
         {
-            foreach (string key in Captures(source.Text, @"TryFindResource\(""(\w+)""\)").Except(leftToTheApp))
+            foreach (string key in LookedUpKeys(source.Text).Except(leftToTheApp))
             {
                 XElement? style = Styles.SingleOrDefault(s => Key(s) == key);
                 Assert.True(style != null, $"{source.Class} looks up {key}, which the theme lacks");
@@ -144,8 +144,8 @@ public class ThemeTests
     {
         foreach (XElement template in Templates("Torritix_WindowHeader"))
         {
-            XElement maximize = template.Descendants().Single(e => (string?)e.Attribute(X + "Name") == "PART_MaximizeButton");
-            XElement restore = template.Descendants().Single(e => (string?)e.Attribute(X + "Name") == "PART_RestoreButton");
+            XElement maximize = Named(template, "PART_MaximizeButton");
+            XElement restore = Named(template, "PART_RestoreButton");
             Assert.Same(maximize.Parent, restore.Parent);
             Assert.StartsWith("{TemplateBinding HasMaximize", (string?)maximize.Parent!.Attribute("Visibility"));
             Assert.Null(maximize.Attribute("Visibility"));
@@ -155,7 +155,7 @@ public class ThemeTests
     [Fact]
     public void WindowStylesAreChromelessAndShowResizePartsOnlyWhenTheWindowResizes()
     {
-        foreach (string key in Captures(Source("Torritix_Window").Text, @"TryFindResource\(""(\w+)""\)"))
+        foreach (string key in LookedUpKeys(Source("Torritix_Window").Text))
         {
             XElement style = KeyedStyle(key);
             Assert.Equal("None", (string?)Setters(style, "WindowStyle").First().Attribute("Value"));
@@ -168,32 +168,26 @@ public class ThemeTests
         {
             foreach (string mode in new[] { "NoResize", "CanMinimize" })
             {
-                XElement setter = ResizeModeTrigger(template, mode).Elements(Wpf + "Setter").Single();
+                XElement setter = Trigger("ResizeMode", mode, template).Elements(Wpf + "Setter").Single();
                 Assert.Equal("Collapsed", (string?)setter.Attribute("Value"));
-                XElement collapsed = template.Descendants().Single(e => (string?)e.Attribute(X + "Name") == (string?)setter.Attribute("TargetName"));
+                XElement collapsed = Named(template, (string?)setter.Attribute("TargetName"));
                 Assert.Empty(resizeParts.Except(Names(collapsed)));
             }
 
-            XElement grip = template.Descendants().Single(e => (string?)e.Attribute(X + "Name") ==
-                (string?)ResizeModeTrigger(template, "CanResizeWithGrip").Element(Wpf + "Setter")!.Attribute("TargetName"));
+            XElement grip = Named(template, (string?)Trigger("ResizeMode", "CanResizeWithGrip", template).Element(Wpf + "Setter")!.Attribute("TargetName"));
             Assert.Equal("{TemplateBinding GripBrush}", (string?)grip.Attribute("Fill"));
             Assert.Equal("PART_ResizeBottomRightCorner", (string?)grip.Parent!.Attribute(X + "Name"));
         }
     }
 
-    private static XElement ResizeModeTrigger(XElement template, string mode) =>
-        template.Descendants(Wpf + "Trigger").Single(trigger =>
-            (string?)trigger.Attribute("Property") == "ResizeMode" && (string?)trigger.Attribute("Value") == mode);
-
     [Fact]
     public void SeparatorStylesDrawALineAcrossOrDownByTheirOrientation()
     {
-        foreach (string key in Captures(Source("Torritix_Separator").Text, @"TryFindResource\(""(\w+)""\)"))
+        foreach (string key in LookedUpKeys(Source("Torritix_Separator").Text))
         {
             List<XElement> chain = Chain(KeyedStyle(key)).ToList();
             Assert.Equal("1", (string?)Setters(chain[0], "Height").First().Attribute("Value"));
-            XElement vertical = chain.SelectMany(style => style.Descendants(Wpf + "Trigger"))
-                .Single(trigger => (string?)trigger.Attribute("Property") == "Orientation" && (string?)trigger.Attribute("Value") == "Vertical");
+            XElement vertical = Trigger("Orientation", "Vertical", chain.ToArray());
             Assert.Equal("1", (string?)vertical.Elements(Wpf + "Setter").Single(s => (string?)s.Attribute("Property") == "Width").Attribute("Value"));
             Assert.Equal("Auto", (string?)vertical.Elements(Wpf + "Setter").Single(s => (string?)s.Attribute("Property") == "Height").Attribute("Value"));
         }
@@ -209,8 +203,7 @@ public class ThemeTests
             XElement pill = template.Descendants().Single(e => (string?)e.Attribute("Width") == "{TemplateBinding PillSwitchSize}");
             foreach (string type in pillTypes)
             {
-                XElement trigger = template.Descendants(Wpf + "Trigger").Single(t =>
-                    (string?)t.Attribute("Property") == "CheckBoxType" && (string?)t.Attribute("Value") == type);
+                XElement trigger = Trigger("CheckBoxType", type, template);
                 Assert.Contains(trigger.Elements(Wpf + "Setter"), setter =>
                     (string?)setter.Attribute("TargetName") == (string?)pill.Attribute(X + "Name") && (string?)setter.Attribute("Value") == "Visible");
             }
@@ -250,7 +243,7 @@ public class ThemeTests
         Assert.NotEmpty(Setters(style, "TitleBrush"));
         foreach (XElement template in Templates("Torritix_ToolTip"))
         {
-            XElement body = template.Descendants().Single(e => (string?)e.Attribute(X + "Name") == "PART_Body");
+            XElement body = Named(template, "PART_Body");
             Assert.Contains(body.Descendants(Wpf + "TextBlock"), title =>
                 (string?)title.Attribute("Text") == "{TemplateBinding Title}" && (string?)title.Attribute("Foreground") == "{TemplateBinding TitleBrush}");
         }
