@@ -26,8 +26,11 @@ public class ExampleTests
     [Fact]
     public void SortableListViewColumnsHaveTheColumnHeadersTheSortNeeds()
     {
-        // Torritix_ListView clears the sort unless the clicked column's Header is a GridViewColumnHeader.
-        Assert.Contains("!(newSortByColumn.Header is GridViewColumnHeader)", Source("Torritix_ListView").Text);
+        // Torritix_ListView sorts a column whose Header is a GridViewColumnHeader or plain text,
+        // and shows the direction (its Tag) only on a GridViewColumnHeader.
+        string listView = Source("Torritix_ListView").Text;
+        Assert.Contains("!(newSortByColumn.Header is GridViewColumnHeader || newSortByColumn.Header is string)", listView);
+        Assert.DoesNotContain("(GridViewColumnHeader)_currentSortByColumn.Header", listView);
 
         XDocument window = XDocument.Load(Path.Combine(Example, "MainWindow.xaml"));
         List<XElement> sortable = window.Descendants(Wpf + "GridViewColumn")

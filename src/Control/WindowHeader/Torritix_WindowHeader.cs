@@ -615,6 +615,7 @@ namespace Torritix.Clarity.Controls
 	    MouseMove += Header_MouseMove;
 	    MouseDoubleClick += Header_MouseDoubleClick;
 	    Loaded += Header_Loaded;
+	    Unloaded += Header_Unloaded;
 	    CommandBindings.Add(new CommandBinding(
 		 WindowCommands.CloseCommand,
 		 Close_Executed,
@@ -655,6 +656,15 @@ namespace Torritix.Clarity.Controls
 		EvalMaximizeRestoreVisibility();
 		_window.StateChanged += new System.EventHandler(Header_Window_StateChanged);
 	    }
+	}
+
+	/// <summary>
+	/// On header unloaded, stop handling the window's state changes until the header is loaded again
+	/// </summary>
+	private void Header_Unloaded(object sender, RoutedEventArgs e)
+	{
+	    if (_window != null)
+		_window.StateChanged -= Header_Window_StateChanged;
 	}
 
 

@@ -102,7 +102,7 @@ namespace Torritix.Clarity.Controls
 
                 if (Placement == PlacementMode.Left || Placement == PlacementMode.Right)
                 {
-                    if (_leftTail != null && _rightTail != null)
+                    if (_leftTail != null && _rightTail != null && _topTail != null && _bottomTail != null)
                     {
                         if (pt.X < 0)
                         {
@@ -137,7 +137,7 @@ namespace Torritix.Clarity.Controls
                     }
                 }
 
-                if (_topTail != null && _bottomTail != null)
+                if (_topTail != null && _bottomTail != null && _leftTail != null && _rightTail != null)
                 {
                     if (pt.Y < 0)
                     {

@@ -170,6 +170,8 @@ namespace Torritix.Clarity.Controls
             {
                 if (this._windowStack != null)
                     __windowStacks.Remove(WindowStackId);
+                if (this._windowStack == __defaultWindowStack)
+                    __defaultWindowStack = null;
             }
             else if (_owner != null && _windowStack.Peek() == this)
             {

@@ -115,7 +115,7 @@ namespace Torritix.Clarity.Controls
     {
       ICollectionView dataView = null;
 
-      if (newSortByColumn == null || !(newSortByColumn.Header is GridViewColumnHeader))
+      if (newSortByColumn == null || !(newSortByColumn.Header is GridViewColumnHeader || newSortByColumn.Header is string))
       {
         dataView = System.Windows.Data.CollectionViewSource.GetDefaultView(ItemsSource);
         if (dataView != null)
@@ -125,7 +125,7 @@ namespace Torritix.Clarity.Controls
 
           if (_currentSortByColumn != null)
           {
-            ((GridViewColumnHeader)_currentSortByColumn.Header).Tag = null;
+            if (_currentSortByColumn.Header is GridViewColumnHeader currentHeader) currentHeader.Tag = null;
             _currentSortByColumn = null;
           }
           _syncing = true;
@@ -140,10 +140,11 @@ namespace Torritix.Clarity.Controls
       if (newSortByColumn != _currentSortByColumn &&
           _currentSortByColumn != null)
       {
-        ((GridViewColumnHeader)_currentSortByColumn.Header).Tag = null;
+        if (_currentSortByColumn.Header is GridViewColumnHeader currentHeader) currentHeader.Tag = null;
       }
 
-      var newSortByColumnHeader = (GridViewColumnHeader)newSortByColumn.Header;
+      // a plain-text header has no header object to show the direction, so its Tag goes on a spare one
+      var newSortByColumnHeader = newSortByColumn.Header as GridViewColumnHeader ?? new GridViewColumnHeader();
 
       if (newDirection != null)
       {
