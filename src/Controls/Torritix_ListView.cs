@@ -248,7 +248,7 @@ namespace Torritix.Clarity.Controls
     {
       get
       {
-        return (object)this.GetValue(MouseDoubleClickCommandParameterProperty);
+        return this.GetValue(MouseDoubleClickCommandParameterProperty);
       }
       set
       {

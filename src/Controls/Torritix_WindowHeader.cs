@@ -582,7 +582,7 @@ namespace Torritix.Clarity.Controls
 	/// </summary>
 	public object HelpButtonCommandParameter
 	{
-	    get { return (object)GetValue(HelpButtonCommandParameterProperty); }
+	    get { return GetValue(HelpButtonCommandParameterProperty); }
 	    set { SetValue(HelpButtonCommandParameterProperty, value); }
 	}
 	/// <summary>
@@ -599,7 +599,7 @@ namespace Torritix.Clarity.Controls
 	/// </summary>
 	public object SettingsButtonCommandParameter
 	{
-	    get { return (object)GetValue(SettingsButtonCommandParameterProperty); }
+	    get { return GetValue(SettingsButtonCommandParameterProperty); }
 	    set { SetValue(SettingsButtonCommandParameterProperty, value); }
 	}
 
